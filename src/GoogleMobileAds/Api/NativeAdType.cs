@@ -1,0 +1,9 @@
+namespace GoogleMobileAds.Api
+{
+    // Specifies the location types of a given NativeAd.
+    public enum NativeAdType
+    {
+        // The custom native type
+        CustomTemplate,
+    }
+}
