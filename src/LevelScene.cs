@@ -76,9 +76,9 @@ internal class LevelScene : BaseScene
         // in case player chose to retry the same level, so can avoid the need to check input phase
         if (GameManager.retryLevel != -1)
         {
-            // Levels 0 to 49 keep the first page in view. 50 and above shift both pages one width
+            // Levels 0 to 47 keep the first page in view. 48 and above shift both pages one width
             // left so the second page is shown at once.
-            if (((int)GameManager.retryLevel / 50) == 0)
+            if (((int)GameManager.retryLevel / 48) == 0)
             {
                 canvasContainer.anchorMin = new Vector2(0, 0);
                 canvasContainer.anchorMax = new Vector2(1, 1);
