@@ -41,11 +41,13 @@ namespace UnityEngine
 		public static void Step()
 		{
 			frame++;
-			foreach (MonoBehaviour b in Live().Where(b => !b.started))
-			{
-				b.started = true;
-				Call(b, "Start");
-			}
+			// Scripts added by a Start are started in the same phase.
+			for (List<MonoBehaviour> fresh; (fresh = Live().Where(b => !b.started).ToList()).Count > 0;)
+				foreach (MonoBehaviour b in fresh)
+				{
+					b.started = true;
+					Call(b, "Start");
+				}
 			Send("FixedUpdate");
 			Physics2D.Step();
 			Send("Update");
