@@ -1,0 +1,116 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class EndlessTests
+{
+	static GameScene StartEndless()
+	{
+		Play.Start("{\"askTutorial\":0}");
+		Play.Run("click PlayButton2(Clone)", "frames 1");
+		return Play.Find("GameScene").GetComponent<GameScene>();
+	}
+
+	/// <summary>Puts a circle of the given type in the crane's reach, the way the game spawns one.</summary>
+	static BaseCircleScript Spawn(GameScene scene, GameManager.CIRCLE type, Vector3 offset)
+	{
+		GameObject circle = (GameObject)Object.Instantiate(Resources.Load("BaseCircle"), Play.Crane.parent.position + offset, Quaternion.identity);
+		circle.transform.SetParent(scene.transform);
+		circle.GetComponent<BaseCircleScript>().Init(type, 99, GameScene.GAME_MODE.NORMAL_MODE);
+		return circle.GetComponent<BaseCircleScript>();
+	}
+
+	[Fact]
+	public void TouchingTheRightHalfCatchesTheNextBlackCircleAndTheWorldScrolls()
+	{
+		GameScene scene = StartEndless();
+		BaseCircleScript first = scene.currentCircle, next = scene.lastBlackCircle;
+		Assert.Equal(next.gameObject, Play.Catch(next.transform, touch: true));
+		Assert.Equal(next, scene.currentCircle);
+		Assert.NotEqual(next, scene.lastBlackCircle);
+		Play.Run("frames 50");
+		Assert.True(scene.transform.position.y < 0);
+		Assert.Equal(((int)(scene.height * 10)).ToString(), Play.Text("HeightText(Clone)"));
+		Assert.True(scene.height > 0);
+		Play.Run("touch 600 640 10");
+		Assert.Equal(0.5f, Play.Crane.GetComponent<CraneScript>().ropeLength, 3);
+		Play.Run("touch 100 640 4", "key LeftArrow 2");
+		Assert.Equal(0.2f, Play.Crane.GetComponent<CraneScript>().ropeLength, 3);
+		Assert.NotEmpty(GL.lines);
+	}
+
+	[Fact]
+	public void ColouredCirclesSpeedUpScoreReverseAndClearReds()
+	{
+		GameScene scene = StartEndless();
+		CraneScript crane = Play.Crane.GetComponent<CraneScript>();
+		void CatchNew(GameManager.CIRCLE type, Vector3 offset)
+		{
+			BaseCircleScript circle = Spawn(scene, type, offset);
+			Assert.Equal(circle.gameObject, Play.Catch(circle.transform));
+		}
+		CatchNew(GameManager.CIRCLE.BLUE, new Vector3(1.5f, 0, 0));
+		Assert.Equal(1.4f, crane.rotationMultiplier, 3);
+		CatchNew(GameManager.CIRCLE.YELLOW, new Vector3(0, -1.2f, 0));
+		// Leaving the blue undoes its speed-up and uses it up.
+		Assert.Equal(1f, crane.rotationMultiplier, 3);
+		Assert.Equal(((int)(scene.height * 10) + 50).ToString(), Play.Text("HeightText(Clone)"));
+		CatchNew(GameManager.CIRCLE.GREEN, new Vector3(-1.5f, 0, 0));
+		Assert.Equal(-1f, crane.rotationMultiplier, 3);
+		Assert.Equal(1, crane.rotationAxis);
+		Assert.Contains(GameObject.FindGameObjectsWithTag("Circle"), c => c.GetComponent<BaseCircleScript>().circleType == GameManager.CIRCLE.RED);
+		CatchNew(GameManager.CIRCLE.BOMB, new Vector3(0, -1, 0));
+		Play.Run("frames 55");
+		Assert.DoesNotContain(GameObject.FindGameObjectsWithTag("Circle"), c => c.GetComponent<BaseCircleScript>().circleType == GameManager.CIRCLE.RED);
+	}
+
+	[Fact]
+	public void ModesSpawnTheirPatterns()
+	{
+		GameScene scene = StartEndless();
+		foreach (GameScene.GAME_MODE mode in System.Enum.GetValues(typeof(GameScene.GAME_MODE)))
+		{
+			BaseCircleScript before = scene.lastBlackCircle;
+			scene.gameMode = mode;
+			scene.ProgressGame();
+			Assert.NotEqual(before, scene.lastBlackCircle);
+			Assert.Equal(GameManager.CIRCLE.BLACK, scene.lastBlackCircle.circleType);
+			Assert.Equal(mode, scene.lastBlackCircle.gameMode);
+		}
+		// The slide container and the crane-level and both rotation patterns.
+		Assert.Equal(4, GameObject.FindGameObjectsWithTag("Container").Length);
+	}
+
+	/// <summary>Lets the world scroll a while (a score over 20), then swings the crane into a red circle.</summary>
+	static void EndOnRed(GameScene scene)
+	{
+		Play.Run("frames 300");
+		Play.Catch(Spawn(scene, GameManager.CIRCLE.RED, new Vector3(0, -1, 0)).transform);
+	}
+
+	[Fact]
+	public void RedEndsTheGameWithScoreBestAndNewRecordAndRestartStartsAgain()
+	{
+		GameScene scene = StartEndless();
+		EndOnRed(scene);
+		string score = Play.Text("HeightText(Clone)");
+		Assert.True(int.Parse(score) > 10);
+		Assert.Equal(score, Play.Text("FinishText(Clone)"));
+		Assert.Equal(score, Play.Text("HighscoreTextScore(Clone)"));
+		Assert.Equal("New record!", Play.Text("NewRecordText(Clone)"));
+		Assert.Contains("\"best\":" + score, Play.Prefs());
+		Assert.Contains("\"playCount1.2\":1", Play.Prefs());
+		Transform panel = GameObject.FindWithTag("EndGamePanel").transform;
+		foreach (string button in new[] { "HomeButton(Clone)", "LeaderboardButton(Clone)", "RestartButton(Clone)" })
+			Assert.Contains(Play.All(button), b => b.transform.parent == panel);
+		Play.Run("click RestartButton(Clone)", "frames 60");
+		Assert.Null(GameObject.FindWithTag("EndGamePanel"));
+		scene = Play.Find("GameScene").GetComponent<GameScene>();
+		// A quick, lower score is no record.
+		string log = Play.Log(() => Play.Catch(Spawn(scene, GameManager.CIRCLE.RED, new Vector3(0.82f, 0.57f, 0)).transform));
+		Assert.True(int.Parse(Play.Text("FinishText(Clone)")) < int.Parse(score));
+		Assert.Contains("Analytics gameEnd: score=" + Play.Text("FinishText(Clone)") + ", circleGameMode=normal, playCount=2", log);
+		Assert.Null(Play.Find("NewRecordText(Clone)"));
+		Assert.Equal(score, Play.Text("HighscoreTextScore(Clone)"));
+	}
+}

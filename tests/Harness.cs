@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Runs the game as the host example does, on a fresh prefs file, and drives it with the host's commands.</summary>
+static class Play
+{
+	public static void Start(string prefs = null)
+	{
+		Host.PlayerPrefsPath = Path.Combine(Path.GetTempPath(), "game-tests-prefs.json");
+		File.Delete(Host.PlayerPrefsPath);
+		if (prefs != null) File.WriteAllText(Host.PlayerPrefsPath, prefs);
+		GameManager.retryLevel = -1;
+		GameManager.gplayLogged = false;
+		GameManager.hoppyShowed = false;
+		GameManager.bestLevel = 0;
+		Player.BuildStartScene();
+		Run("frames 10");
+	}
+
+	public static void Run(params string[] commands)
+	{
+		foreach (string command in commands) Player.Run(command);
+	}
+
+	/// <summary>What the game logs while it plays.</summary>
+	public static string Log(Action play)
+	{
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try { play(); }
+		finally { Console.SetOut(console); }
+		return log.ToString();
+	}
+
+	public static string Log(params string[] commands) => Log(() => Run(commands));
+
+	public static GameObject[] All(string name) => Host.ActiveObjects().Where(g => g.name == name).ToArray();
+	public static GameObject Find(string name) => All(name).FirstOrDefault();
+	public static string Text(string name) => Find(name).GetComponent<Text>().text;
+	public static string Prefs() => File.ReadAllText(Host.PlayerPrefsPath);
+
+	public static Transform Crane => GameObject.FindWithTag("Crane").transform;
+
+	static float Rope()
+	{
+		CraneScript endless = Crane.GetComponent<CraneScript>();
+		LevelCraneScript level = Crane.GetComponent<LevelCraneScript>();
+		return endless != null ? endless.ropeLength : level != null ? level.ropeLength : Crane.GetComponent<TutorialCraneScript>().ropeLength;
+	}
+
+	/// <summary>Brings the rope to the target's distance with the arrow keys (or touches), then lets the crane swing
+	/// until it catches something; returns what it caught.</summary>
+	public static GameObject Catch(Transform target, bool touch = false)
+	{
+		Transform hub = Crane.parent;
+		int steps = (int)Math.Round((Vector3.Distance(hub.position, target.position) - Rope()) / 0.05f);
+		if (touch) Run($"touch {(steps > 0 ? 600 : 100)} 640 {Math.Abs(steps)}");
+		else if (steps != 0) Run($"key {(steps > 0 ? "RightArrow" : "LeftArrow")} {Math.Abs(steps)}");
+		for (int i = 0; i < 300 && Crane.parent == hub; i++) Run("frames 1");
+		return Crane.parent.gameObject;
+	}
+}
