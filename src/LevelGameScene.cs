@@ -288,6 +288,7 @@ public class LevelGameScene : BaseScene
             if (GameManager.levelStatus[levelCount] == 0)
             {
                 GameManager.levelStatus[levelCount] = 1;
+                GameManager.SaveLevelStatus();
             }
             levelScript.InvokeLevel(levelCount);
         }

@@ -113,4 +113,49 @@ public class EndlessTests
 		Assert.Null(Play.Find("NewRecordText(Clone)"));
 		Assert.Equal(score, Play.Text("HighscoreTextScore(Clone)"));
 	}
+
+	[Fact]
+	public void EveryThirdGameOverTenShowsAHouseAdThenInterstitialsAndARatePopupAfterTen()
+	{
+		GameScene scene = StartEndless();
+		GameManager.adCount = 11;
+		EndOnRed(scene);
+		Transform panel = GameObject.FindWithTag("EndGamePanel").transform;
+		Assert.NotNull(Play.Find("GameAd(Clone)"));
+		Assert.Equal(panel, Play.Find("RateScreen(Clone)").transform.parent);
+		Assert.Contains("\"rated1.2\":1", Play.Prefs());
+		Assert.Contains("\"HoppyRunCount\":1", Play.Prefs());
+		// The house ad and the rate popup close with their close buttons.
+		Play.Run("click CloseButton", "click CloseButton");
+		Assert.Null(Play.Find("GameAd(Clone)"));
+		Assert.Null(Play.Find("RateScreen(Clone)"));
+		Assert.NotNull(GameObject.FindWithTag("EndGamePanel"));
+
+		// Once the house ad was shown this session, the interstitial takes its turns.
+		GameManager.adCount = 14;
+		GameManager.levelPlayCount = 1;
+		Play.Run("click RestartButton(Clone)");
+		string log = Play.Log(() => EndOnRed(Play.Find("GameScene").GetComponent<GameScene>()));
+		Assert.Contains("Interstitial ad shown", log);
+		Assert.Null(Play.Find("GameAd(Clone)"));
+		Assert.Null(Play.Find("RateScreen(Clone)"));
+		Assert.True(GameManager.interstitial.IsLoaded());
+	}
+
+	[Fact]
+	public void LeaderboardSignsInThenShowsTheReportedScores()
+	{
+		GameScene scene = StartEndless();
+		EndOnRed(scene);
+		string first = Play.Text("FinishText(Clone)");
+		string log = Play.Log("click LeaderboardButton(Clone)");
+		Assert.Contains("Signed in", log);
+		Assert.Contains("Leaderboard YOUR_LEADERBOARD_ID: ", log);
+		Assert.DoesNotContain(first, log);
+		Play.Run("click RestartButton(Clone)");
+		EndOnRed(Play.Find("GameScene").GetComponent<GameScene>());
+		log = Play.Log("click LeaderboardButton(Clone)");
+		Assert.DoesNotContain("Signed in", log);
+		Assert.Contains("Leaderboard YOUR_LEADERBOARD_ID: " + Play.Text("FinishText(Clone)"), log);
+	}
 }
