@@ -89,4 +89,141 @@ public class LevelTests
 		Assert.Equal(LevelGameScene.GAME_STATE.GAME_PLAY, Play.Find("LevelGameScene").GetComponent<LevelGameScene>().gameState);
 		Assert.Equal(2, GameManager.GetRetryCount());
 	}
+
+	[Fact]
+	public void TheYellowBombTurnsTheFirstCircleIntoTheTarget()
+	{
+		LevelGameScene scene = StartLevel(35, "1".PadLeft(36, '2'));
+		Play.Run("frames 1");
+		Transform bomb = Circle(GameManager.CIRCLE.YELLOW_BOMB);
+		Assert.Equal(bomb.gameObject, Play.Catch(bomb));
+		Assert.Equal(GameManager.CIRCLE.YELLOW, scene.firstCircle.circleType);
+		Play.Catch(scene.firstCircle.transform);
+		Assert.Equal(36, scene.levelCount);
+		Assert.Equal(2, GameManager.levelStatus[35]);
+	}
+
+	[Fact]
+	public void MysteryCirclesActAsTheTypeTheyHide()
+	{
+		LevelGameScene scene = StartLevel(87, "1".PadLeft(88, '2'));
+		Play.Run("frames 1");
+		BaseCircleScript[] mystery = GameObject.FindGameObjectsWithTag("Circle").Select(c => c.GetComponent<BaseCircleScript>())
+			.Where(c => c.circleType == GameManager.CIRCLE.MYSTERY).OrderBy(c => c.orgType).ToArray();
+		Assert.Equal(new[] { GameManager.CIRCLE.BLACK, GameManager.CIRCLE.RED }, mystery.Select(c => c.orgType));
+		Assert.Equal(mystery[0].gameObject, Play.Catch(mystery[0].transform));
+		Assert.Equal(LevelGameScene.GAME_STATE.GAME_PLAY, scene.gameState);
+		Assert.Equal(mystery[1].gameObject, Play.Catch(mystery[1].transform));
+		Assert.Equal(LevelGameScene.GAME_STATE.GAME_END, scene.gameState);
+	}
+
+	[Fact]
+	public void AfterTheLastLevelACongratulationsPanelShows()
+	{
+		LevelGameScene scene = StartLevel(95, "1".PadLeft(96, '2'));
+		Play.Run("frames 1");
+		scene.LevelCompleted();
+		Assert.Equal("Congratulations! You completed all levels!", Play.Text("FinishText(Clone)"));
+		Assert.Equal(GameObject.FindWithTag("EndGamePanel").transform, Play.Find("FinishText(Clone)").transform.parent);
+		Assert.Contains(Status("2".PadLeft(96, '2')), Play.Prefs());
+	}
+
+	[Fact]
+	public void EveryFifthPlayShowsAnAdAndTheRatePanelComesOncePastLevel24()
+	{
+		LevelGameScene scene = StartLevel(0);
+		GameManager.levelPlayCount = 4;
+		Assert.Contains("Interstitial ad shown", Play.Log(() => Play.Catch(Circle(GameManager.CIRCLE.YELLOW))));
+		Assert.Contains("\"LevelPlayCount\":5", Play.Prefs());
+		// A loss on the tenth play shows the house ad first, and past level 24 the rate panel.
+		GameManager.levelPlayCount = 9;
+		GameManager.bestLevel = 25;
+		Play.Run("frames 1");
+		Play.Catch(Circle(GameManager.CIRCLE.RED));
+		Assert.NotNull(Play.Find("GameAd(Clone)"));
+		Assert.Equal(GameObject.FindWithTag("EndGamePanel").transform, Play.Find("RateScreen(Clone)").transform.parent);
+		Assert.True(GameManager.rated);
+		Play.Run("click CloseButton", "click CloseButton");
+		Assert.Null(Play.Find("GameAd(Clone)"));
+		Assert.Null(Play.Find("RateScreen(Clone)"));
+	}
+
+	[Fact]
+	public void HudButtonsLeaveForTheMenus()
+	{
+		StartLevel(0);
+		Play.Run("click LevelMenuButton(Clone)");
+		Assert.NotNull(Play.Find("LevelScene"));
+		Assert.Equal(96, Play.All("LevelButton(Clone)").Length);
+		Play.Run("click LevelButton(Clone) 0", "click HomeButton(Clone)");
+		Assert.NotNull(Play.Find("MainMenuScene"));
+		Assert.Null(Play.Find("LevelGameScene"));
+	}
+
+	static LevelGameScene LoseThreeTimes(int level, string status)
+	{
+		LevelGameScene scene = StartLevel(level, status);
+		for (int play = 0; play < 3; play++)
+		{
+			Play.Run("frames 1");
+			Play.Catch(Circle(GameManager.CIRCLE.RED));
+			if (play < 2) Play.Run("click RestartButton(Clone)");
+		}
+		return Play.Find("LevelGameScene").GetComponent<LevelGameScene>();
+	}
+
+	[Fact]
+	public void UnlockAllIsRefusedAsUnpaid()
+	{
+		LoseThreeTimes(1, "21");
+		Assert.Contains("failed", Play.Log("click UnlockButton(Clone)"));
+		Assert.False(GameManager.unlockAll);
+		Assert.Equal(0, GameManager.levelStatus[2]);
+		Assert.Contains("\"UnlockAll\":0", Play.Prefs());
+	}
+
+	[Theory]
+	[InlineData(ShowResult.Finished)]
+	[InlineData(ShowResult.Skipped)]
+	public void AVideoAfterThreeRetriesUnlocksAndStartsTheNextLevel(ShowResult result)
+	{
+		LoseThreeTimes(1, "21");
+		Advertisement.SetResultForTests(result);
+		Play.Run("click SkipButton(Clone)", "frames 60");
+		LevelGameScene scene = Play.Find("LevelGameScene").GetComponent<LevelGameScene>();
+		Assert.Equal(2, scene.levelCount);
+		Assert.Equal(LevelGameScene.GAME_STATE.GAME_PLAY, scene.gameState);
+		Assert.Contains(Status("211"), Play.Prefs());
+	}
+
+	[Fact]
+	public void AFailedVideoChangesNothingAndNoSkipIsOfferedBeforeTheThirdTry()
+	{
+		LevelGameScene scene = StartLevel(1, "21");
+		Play.Run("frames 1");
+		Play.Catch(Circle(GameManager.CIRCLE.RED));
+		Assert.Null(Play.Find("SkipButton(Clone)"));
+		scene = LoseThreeTimes(1, "21");
+		Advertisement.SetResultForTests(ShowResult.Failed);
+		Play.Run("click SkipButton(Clone)");
+		Assert.Equal(LevelGameScene.GAME_STATE.GAME_END, scene.gameState);
+		Assert.Equal(0, GameManager.levelStatus[2]);
+	}
+
+	[Fact]
+	public void EveryLevelBuildsItsLayoutWithACrane()
+	{
+		Play.Start("{" + Status("1") + "}");
+		SceneManager sceneManager = Play.Find("SceneManager").GetComponent<SceneManager>();
+		for (int level = 0; level < GameManager.levelCount; level++)
+		{
+			sceneManager.StartLevel(level);
+			Play.Run("frames 2");
+			LevelGameScene scene = Play.Find("LevelGameScene").GetComponent<LevelGameScene>();
+			Assert.Equal(level, scene.levelCount);
+			Assert.Equal(scene.firstCircle.transform, Play.Crane.parent);
+			Assert.True(GameObject.FindGameObjectsWithTag("Circle").Length > 1);
+			Assert.Equal(LevelGameScene.GAME_STATE.GAME_PLAY, scene.gameState);
+		}
+	}
 }
