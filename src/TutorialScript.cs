@@ -315,6 +315,8 @@ public class TutorialScript : BaseScene
 	/// </summary>
 	public void EndTutorial()
 	{
+		// Stops the crane, which reads this flag.
+		gameOver = true;
 		GameObject endGamePanel = GameObject.Instantiate(Resources.Load("EndGamePanel")) as GameObject;
 		endGamePanel.transform.SetParent(GameObject.Find ("Canvas").transform);
 		endGamePanel.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);
