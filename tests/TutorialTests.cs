@@ -10,10 +10,11 @@ public class TutorialTests
 		return Play.Find("TutorialScript").GetComponent<TutorialScript>();
 	}
 
-	/// <summary>Waits until the swing points about 30 degrees before the target's side, then reaches for it.</summary>
+	/// <summary>Waits until the swing points at the given angle (degrees), then reaches for the target.</summary>
 	static GameObject CatchFrom(float swingAngle, Transform target)
 	{
-		while (System.Math.Abs(Play.Crane.parent.rotation.eulerAngles.z - swingAngle) > 1f)
+		Vector3 aim = Quaternion.Euler(0, 0, swingAngle) * new Vector3(1, 0, 0);
+		while (Vector3.Distance(Play.Crane.parent.rotation * new Vector3(1, 0, 0), aim) > 0.02f)
 			Play.Run("frames 1");
 		return Play.Catch(target);
 	}
