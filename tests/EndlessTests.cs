@@ -58,10 +58,30 @@ public class EndlessTests
 		CatchNew(GameManager.CIRCLE.GREEN, new Vector3(-1.5f, 0, 0));
 		Assert.Equal(-1f, crane.rotationMultiplier, 3);
 		Assert.Equal(1, crane.rotationAxis);
+		// The bomb clears only the reds that are red now, not a switching one that is black at the moment.
+		BaseCircleScript switched = Spawn(scene, GameManager.CIRCLE.RED, new Vector3(2, 2, 0));
+		switched.SwitchColorBR();
 		Assert.Contains(GameObject.FindGameObjectsWithTag("Circle"), c => c.GetComponent<BaseCircleScript>().circleType == GameManager.CIRCLE.RED);
 		CatchNew(GameManager.CIRCLE.BOMB, new Vector3(0, -1, 0));
 		Play.Run("frames 55");
 		Assert.DoesNotContain(GameObject.FindGameObjectsWithTag("Circle"), c => c.GetComponent<BaseCircleScript>().circleType == GameManager.CIRCLE.RED);
+		Assert.True(switched != null);
+		Assert.Equal(GameManager.CIRCLE.BLACK, switched.circleType);
+	}
+
+	[Fact]
+	public void ACirclesFirstAppearanceShowsItsHint()
+	{
+		GameScene scene = StartEndless();
+		UnityEngine.UI.Text[] hints = Play.All("InstructionImage(Clone)").Select(h => h.transform.GetChild(0).GetComponent<UnityEngine.UI.Text>()).ToArray();
+		Assert.Equal(new[] { true, true, false, false, false, false }, hints.Select(h => h.enabled));
+		Assert.Equal("Catch black", hints[0].text);
+		for (int i = 0; i < 500 && !hints[2].enabled; i++) scene.ProgressGame();
+		Assert.Contains(GameObject.FindGameObjectsWithTag("Circle"), c => c.GetComponent<BaseCircleScript>().circleType == GameManager.CIRCLE.BLUE);
+		Assert.True(hints[2].enabled);
+		Vector3 shown = hints[2].transform.position;
+		for (int i = 0; i < 100; i++) scene.ProgressGame();
+		Assert.Equal(shown, hints[2].transform.position);
 	}
 
 	[Fact]
@@ -112,6 +132,9 @@ public class EndlessTests
 		Assert.Contains("Analytics gameEnd: score=" + Play.Text("FinishText(Clone)") + ", circleGameMode=normal, playCount=2", log);
 		Assert.Null(Play.Find("NewRecordText(Clone)"));
 		Assert.Equal(score, Play.Text("HighscoreTextScore(Clone)"));
+		Play.Run("click HomeButton(Clone) 1", "frames 60");
+		Assert.NotNull(Play.Find("MainMenuScene"));
+		Assert.Null(GameObject.FindWithTag("EndGamePanel"));
 	}
 
 	[Fact]

@@ -18,6 +18,12 @@ static class Play
 		GameManager.gplayLogged = false;
 		GameManager.hoppyShowed = false;
 		GameManager.bestLevel = 0;
+		Restart();
+	}
+
+	/// <summary>Starts the game again on the prefs it left.</summary>
+	public static void Restart()
+	{
 		Player.BuildStartScene();
 		Run("frames 10");
 	}

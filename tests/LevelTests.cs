@@ -69,6 +69,18 @@ public class LevelTests
 		Play.Run("frames 1");
 		// Level 1: a red circle between the start and the target.
 		Assert.Equal(new Vector3(0, -2.2f, 0).ToString(), Circle(GameManager.CIRCLE.RED).position.ToString());
+		Play.Restart();
+		Assert.Equal(new[] { 2, 1, 0 }, GameManager.levelStatus.Take(3));
+	}
+
+	[Fact]
+	public void UnlockAllOpensEveryLevelThatIsNotDone()
+	{
+		Play.Start("{\"UnlockAll\":1,\"LevelStatus\":\"2020\"}");
+		Assert.True(GameManager.unlockAll);
+		Assert.Equal(2, GameManager.bestLevel);
+		Assert.Equal(new[] { 2, 1, 2, 1, 1 }, GameManager.levelStatus.Take(5));
+		Assert.Equal(1, GameManager.levelStatus[95]);
 	}
 
 	[Fact]
@@ -146,6 +158,9 @@ public class LevelTests
 		Play.Run("click CloseButton", "click CloseButton");
 		Assert.Null(Play.Find("GameAd(Clone)"));
 		Assert.Null(Play.Find("RateScreen(Clone)"));
+		Play.Run("click RestartButton(Clone)", "frames 1");
+		Play.Catch(Circle(GameManager.CIRCLE.RED));
+		Assert.Null(Play.Find("RateScreen(Clone)"));
 	}
 
 	[Fact]
@@ -197,13 +212,25 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void AFailedVideoChangesNothingAndNoSkipIsOfferedBeforeTheThirdTry()
+	public void NoSkipIsOfferedBeforeTheThirdTryForAnOpenNextLevelOrWithAllUnlocked()
 	{
-		LevelGameScene scene = StartLevel(1, "21");
+		StartLevel(1, "21");
 		Play.Run("frames 1");
 		Play.Catch(Circle(GameManager.CIRCLE.RED));
 		Assert.Null(Play.Find("SkipButton(Clone)"));
-		scene = LoseThreeTimes(1, "21");
+		LoseThreeTimes(1, "211");
+		Assert.Null(Play.Find("SkipButton(Clone)"));
+		LoseThreeTimes(1, "21");
+		Play.Run("click RestartButton(Clone)", "frames 1");
+		GameManager.unlockAll = true;
+		Play.Catch(Circle(GameManager.CIRCLE.RED));
+		Assert.Null(Play.Find("SkipButton(Clone)"));
+	}
+
+	[Fact]
+	public void AFailedVideoChangesNothing()
+	{
+		LevelGameScene scene = LoseThreeTimes(1, "21");
 		Advertisement.SetResultForTests(ShowResult.Failed);
 		Play.Run("click SkipButton(Clone)");
 		Assert.Equal(LevelGameScene.GAME_STATE.GAME_END, scene.gameState);

@@ -19,29 +19,41 @@ public class TutorialTests
 		return Play.Catch(target);
 	}
 
+	static void Step(TutorialScript tutorial, TutorialScript.TUTORIAL_STATE state, string text, params string[] commands)
+	{
+		Play.Run(commands);
+		Assert.Equal(state, tutorial.tutorialState);
+		Assert.StartsWith(text, Play.Text("InstructionText(Clone)"));
+	}
+
 	[Fact]
 	public void TheTenStepsRunFromTapsRopeAndCatchesToTheEndPanelAndTheMainMenu()
 	{
 		TutorialScript tutorial = StartTutorial();
-		Assert.StartsWith("Welcome!", Play.Text("InstructionText(Clone)"));
-		Play.Run("touch 100 640 1", "touch 100 640 1");
-		Assert.Equal(TutorialScript.TUTORIAL_STATE.EXTEND, tutorial.tutorialState);
+		TutorialCraneScript crane = Play.Crane.GetComponent<TutorialCraneScript>();
+		Assert.Equal("Welcome!\n<size=15><color=#ff0000>tap to continue</color></size>", Play.Text("InstructionText(Clone)"));
+		Step(tutorial, TutorialScript.TUTORIAL_STATE.BEFORE_LEARN, "The crane swings", "touch 100 640 1");
+		Step(tutorial, TutorialScript.TUTORIAL_STATE.EXTEND, "Touch the right half", "key Space 1");
 		Assert.True(Play.Find("BlinkImage(Clone)").GetComponent<UnityEngine.UI.Image>().enabled);
-		Play.Run("touch 600 640 40");
-		Assert.Equal(TutorialScript.TUTORIAL_STATE.EXTEND, tutorial.tutorialState);
-		Play.Run("touch 600 640 20");
-		Assert.Equal(TutorialScript.TUTORIAL_STATE.WELL_DONE, tutorial.tutorialState);
-		Play.Run("touch 600 640 1", "touch 100 640 60");
-		Assert.Equal(TutorialScript.TUTORIAL_STATE.GREAT, tutorial.tutorialState);
-		Play.Run("touch 100 640 1");
-		Assert.Equal(TutorialScript.TUTORIAL_STATE.SHOW_TARGET, tutorial.tutorialState);
-		Play.Run("touch 100 640 1");
-		Assert.Equal(TutorialScript.TUTORIAL_STATE.CATCH_TARGET, tutorial.tutorialState);
-		Assert.Equal("Catch the black circle.", Play.Text("InstructionText(Clone)"));
+		// The lifted touch is no input: ten held steps lengthen the rope ten times.
+		Step(tutorial, TutorialScript.TUTORIAL_STATE.EXTEND, "Touch the right half", "touch 600 640 10");
+		Assert.Equal(0.5f, crane.ropeLength, 3);
+		Step(tutorial, TutorialScript.TUTORIAL_STATE.WELL_DONE, "Well done!", "touch 600 640 50");
+		Step(tutorial, TutorialScript.TUTORIAL_STATE.SHORTEN, "Touch the left half", "touch 600 640 1");
+		Step(tutorial, TutorialScript.TUTORIAL_STATE.SHORTEN, "Touch the left half", "touch 600 640 5");
+		Assert.Equal(2.5f, crane.ropeLength, 3);
+		Step(tutorial, TutorialScript.TUTORIAL_STATE.GREAT, "Great!", "touch 100 640 60");
+		Step(tutorial, TutorialScript.TUTORIAL_STATE.SHOW_TARGET, "This is the target", "touch 100 640 1");
 		Transform black = tutorial.transform.GetChild(1), red = tutorial.transform.GetChild(2);
+		Assert.Equal(GameManager.CIRCLE.BLACK, black.GetComponent<BaseCircleScript>().circleType);
+		Assert.True(black.position.y < 0 && red.position.y > 0);
+		Step(tutorial, TutorialScript.TUTORIAL_STATE.CATCH_TARGET, "Catch the black circle.", "touch 100 640 1");
 		Assert.Equal(black.gameObject, CatchFrom(210, black));
-		Assert.Equal(TutorialScript.TUTORIAL_STATE.WELL_DONE2, tutorial.tutorialState);
-		Play.Run("touch 100 640 1");
+		Step(tutorial, TutorialScript.TUTORIAL_STATE.WELL_DONE2, "Well done!");
+		Step(tutorial, TutorialScript.TUTORIAL_STATE.AVOID_RED, "Avoid red circles", "touch 100 640 1");
+		// A black catch advances only in CATCH_TARGET.
+		Transform first = tutorial.transform.GetChild(0);
+		Assert.Equal(first.gameObject, CatchFrom(30, first));
 		Assert.Equal(TutorialScript.TUTORIAL_STATE.AVOID_RED, tutorial.tutorialState);
 		Assert.Equal(red.gameObject, CatchFrom(30, red));
 		Assert.NotNull(GameObject.FindWithTag("EndGamePanel"));
@@ -53,6 +65,7 @@ public class TutorialTests
 		Play.Run("frames 31");
 		Assert.NotNull(Play.Find("MainMenuScene"));
 		Assert.Null(Play.Find("TutorialScript"));
+		Assert.Equal(1, Play.Find("Main Camera").GetComponent<LineDrawScript>().verticeIndex);
 		Play.Run("frames 50");
 		Assert.Null(GameObject.FindWithTag("EndGamePanel"));
 	}
