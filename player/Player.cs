@@ -91,7 +91,10 @@ public static class Player
 					int depth = 0;
 					for (Transform t = g.transform.parent; t != null; t = t.parent) depth++;
 					Text text = g.GetComponent<Text>();
-					Console.WriteLine(new string(' ', depth * 2) + g.name + " " + g.transform.position + (text != null ? " \"" + text.text + "\"" : ""));
+					RectTransform rect = g.GetComponent<RectTransform>();
+					// Anchors place canvas pages; the level menu turns its pages by moving them.
+					string anchors = rect != null && (rect.anchorMin.x != 0.5f || rect.anchorMax.x != 0.5f) ? " anchors " + rect.anchorMin + "-" + rect.anchorMax : "";
+					Console.WriteLine(new string(' ', depth * 2) + g.name + " " + g.transform.position + anchors + (text != null ? " \"" + text.text + "\"" : ""));
 				}
 				break;
 			case "prefs":
