@@ -11,7 +11,7 @@ namespace DG.Tweening
 	public enum Ease { Linear }
 	public enum LoopType { Restart }
 	public enum PathType { Linear, CatmullRom }
-	public enum PathMode { Ignore, Full3D, TopDown2D, Sidescroller2D }
+	public enum PathMode { Full3D, TopDown2D }
 
 	public class Tweener
 	{

@@ -5,7 +5,7 @@ namespace UnityEngine
 {
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-	public enum KeyCode { None, Space, LeftArrow, RightArrow, UpArrow, DownArrow, Escape }
+	public enum KeyCode { Space, LeftArrow, RightArrow }
 
 	public struct Touch
 	{
