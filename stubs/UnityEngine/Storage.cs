@@ -43,8 +43,8 @@ namespace UnityEngine
 
 		public static Object Load(string path)
 		{
-			string file = Directory.Exists(Path.GetDirectoryName(Path.Combine(Root, path)))
-				? Directory.GetFiles(Path.GetDirectoryName(Path.Combine(Root, path)), Path.GetFileName(path) + ".*").FirstOrDefault() : null;
+			string folder = Path.GetDirectoryName(Path.Combine(Root, path));
+			string file = Directory.Exists(folder) ? Directory.GetFiles(folder, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
 			return file == null ? null : FromFile(file);
 		}
 
