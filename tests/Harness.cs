@@ -60,12 +60,25 @@ static class Play
 		return endless != null ? endless.ropeLength : level != null ? level.ropeLength : Crane.GetComponent<TutorialCraneScript>().ropeLength;
 	}
 
-	/// <summary>Brings the rope to the target's distance with the arrow keys (or touches), then lets the crane swing
-	/// until it catches something; returns what it caught.</summary>
+	/// <summary>The direction the crane swings to, in degrees.</summary>
+	static float Swing() => Angle(Crane.parent.rotation * new Vector3(1, 0, 0));
+	static float Angle(Vector3 v) => (float)(Math.Atan2(v.y, v.x) * 180 / Math.PI);
+	static float Turn(float degrees) => ((degrees % 360) + 540) % 360 - 180;
+
+	/// <summary>Waits for the moment when a rope brought to the target's distance with the arrow keys (or touches)
+	/// gets there just before the swing points at it, brings it there, then lets the crane swing until it
+	/// catches something; returns what it caught.</summary>
 	public static GameObject Catch(Transform target, bool touch = false)
 	{
 		Transform hub = Crane.parent;
 		int steps = (int)Math.Round((Vector3.Distance(hub.position, target.position) - Rope()) / 0.05f);
+		// The swing's first step on a new circle repeats the angle it was caught at.
+		Run("frames 1");
+		float before = Swing();
+		Run("frames 1");
+		float step = Turn(Swing() - before);
+		for (int i = 0; i < 400 && Math.Abs(Turn(Angle(target.position - hub.position) - Swing() - (Math.Abs(steps) + 3) * step)) > Math.Abs(step) / 2 + 0.01f; i++)
+			Run("frames 1");
 		if (touch) Run($"touch {(steps > 0 ? 600 : 100)} 640 {Math.Abs(steps)}");
 		else if (steps != 0) Run($"key {(steps > 0 ? "RightArrow" : "LeftArrow")} {Math.Abs(steps)}");
 		for (int i = 0; i < 300 && Crane.parent == hub; i++) Run("frames 1");
