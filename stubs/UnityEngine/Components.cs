@@ -108,14 +108,17 @@ namespace UnityEngine
 		internal float WorldRadius => radius * Math.Max(Math.Abs(transform.lossyScale.x), Math.Abs(transform.lossyScale.y));
 	}
 
-	/// <summary>Circles only: trigger enters are found by overlap once a step.</summary>
+	/// <summary>Circles only: trigger enters are found by overlap once a step. A collider never triggers with one on its
+	/// own parent chain: in the engine a child's collider is part of its parent's body.</summary>
 	public static class Physics2D
 	{
 		internal static HashSet<(CircleCollider2D, CircleCollider2D)> touching = new HashSet<(CircleCollider2D, CircleCollider2D)>();
 
 		static List<CircleCollider2D> Colliders() => Host.Active().SelectMany(g => g.components.OfType<CircleCollider2D>()).Where(c => c.enabled).ToList();
 
-		static bool Overlap(CircleCollider2D a, CircleCollider2D b) =>
+		static bool OnChain(Transform a, Transform b) => a != null && (a == b || OnChain(a.parent, b));
+
+		static bool Overlap(CircleCollider2D a, CircleCollider2D b) => !OnChain(a.transform, b.transform) && !OnChain(b.transform, a.transform) &&
 			Vector3.Distance((Vector2)a.transform.position, (Vector2)b.transform.position) < a.WorldRadius + b.WorldRadius;
 
 		public static Collider2D OverlapCircle(Vector2 point, float radius) =>
