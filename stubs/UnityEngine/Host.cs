@@ -37,7 +37,7 @@ namespace UnityEngine
 			UnityEngine.Purchasing.UnityPurchasing.paid = false;
 		}
 
-		/// <summary>One step of 0.02 s, in the order of DESIGN.md.</summary>
+		/// <summary>One step of 0.02 s.</summary>
 		public static void Step()
 		{
 			frame++;

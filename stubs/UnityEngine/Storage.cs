@@ -1,5 +1,5 @@
 // Stand-in for the engine's PlayerPrefs and Resources (UnityEngine). Prefs live in a JSON file (Host.PlayerPrefsPath);
-// resources are read from the Resources folder beside the program: .prefab (JSON, see DESIGN.md), .png, .mat, .wav.
+// resources are read from the Resources folder beside the program: .prefab (JSON), .png, .mat, .wav.
 using System;
 using System.Collections.Generic;
 using System.IO;
