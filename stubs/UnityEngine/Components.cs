@@ -118,8 +118,9 @@ namespace UnityEngine
 
 		static bool OnChain(Transform a, Transform b) => a != null && (a == b || OnChain(a.parent, b));
 
-		static bool Overlap(CircleCollider2D a, CircleCollider2D b) => !OnChain(a.transform, b.transform) && !OnChain(b.transform, a.transform) &&
-			Vector3.Distance((Vector2)a.transform.position, (Vector2)b.transform.position) < a.WorldRadius + b.WorldRadius;
+		static bool Overlap(CircleCollider2D a, CircleCollider2D b) =>
+			Vector3.Distance((Vector2)a.transform.position, (Vector2)b.transform.position) < a.WorldRadius + b.WorldRadius &&
+			!OnChain(a.transform, b.transform) && !OnChain(b.transform, a.transform);
 
 		public static Collider2D OverlapCircle(Vector2 point, float radius) =>
 			Colliders().FirstOrDefault(c => Vector3.Distance(point, (Vector2)c.transform.position) < radius + c.WorldRadius);
