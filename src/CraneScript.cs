@@ -55,16 +55,15 @@ public class CraneScript : MonoBehaviour
 			gameObject.transform.localPosition = new Vector3(ropeLength, 0, 0);
 		}
 		lineRenderer.SetPosition(1, gameObject.transform.position);
-		// Caps the step at 7.5 degrees. For example, a multiplier of 1.96 with height 1 gives 2.94
-		// per step. The cap only checks positive values, so a negative multiplier from a green
-		// circle is never clamped.
-		if (rotationMultiplier * rotateHeight * 1.5f < 5)
+		// A step of 5 degrees or more becomes 7.5, in either direction. For example, a multiplier
+		// of 1.96 with height 1 gives 2.94 per step, and -1 with height 20 gives -7.5.
+		if (Mathf.Abs(rotationMultiplier * rotateHeight * 1.5f) < 5)
 		{
 			rotation += (1.5f) * rotationMultiplier * rotateHeight;
 		}
 		else
 		{
-			rotation += 7.5f;
+			rotation += 7.5f * Mathf.Sign(rotationMultiplier);
 		}
 		// With a very short rope the crane still overlaps its own circle, so the collider stays
 		// off until the rope is out of it.

@@ -70,12 +70,12 @@ public class LevelCraneScript : MonoBehaviour {
 
 		lineRenderer.SetPosition (1,gameObject.transform.position);
 
-		// Step is capped at 7.5 degrees per fixed step; e.g. multiplier 4 gives 6, multiplier 5.38
-		// gives 8.07 and is capped.
-		if (rotationMultiplier * rotateHeight * 1.5f < 5f) {
+		// A step of 5 degrees or more becomes 7.5 in either direction; e.g. multiplier 2.74 gives
+		// 4.11, and 3.84 or -3.84 gives 7.5 or -7.5.
+		if (Mathf.Abs(rotationMultiplier * rotateHeight * 1.5f) < 5f) {
 			rotation += 1.5f * rotationMultiplier * rotateHeight;
 		} else {
-			rotation += 7.5f;
+			rotation += 7.5f * Mathf.Sign(rotationMultiplier);
 		}
 
 		// Collider stays off while the rope is near zero, so the crane does not re-trigger on the
@@ -153,9 +153,9 @@ public class LevelCraneScript : MonoBehaviour {
 			break;
 		case GameManager.CIRCLE.BLUE:
 			lineScriptChanges (otherCollider.transform);
-			// Each blue hit multiplies speed by 1.4 until the multiplier reaches 8; e.g. 1, 1.4,
-			// 1.96, 2.74, 3.84, 5.38, 7.53, 10.54.
-			if (rotationMultiplier < 8f) {
+			// Each blue hit multiplies speed by 1.4 until the multiplier reaches 8 either way; e.g.
+			// 1, 1.4, 1.96, 2.74, 3.84, 5.38, 7.53, 10.54.
+			if (Mathf.Abs(rotationMultiplier) < 8f) {
 				rotationMultiplier *= 1.4f;
 			}
 			flashImageScript.SetColor (circScript.circleType);

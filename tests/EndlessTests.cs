@@ -62,8 +62,14 @@ public class EndlessTests
 		BaseCircleScript switched = Spawn(scene, GameManager.CIRCLE.RED, new Vector3(2, 2, 0));
 		switched.SwitchColorBR();
 		Assert.Contains(GameObject.FindGameObjectsWithTag("Circle"), c => c.GetComponent<BaseCircleScript>().circleType == GameManager.CIRCLE.RED);
+		// High up the step is 7.5 degrees, reversed too.
+		scene.height = 1000;
 		CatchNew(GameManager.CIRCLE.BOMB, new Vector3(0, -1, 0));
-		Play.Run("frames 55");
+		Play.Run("frames 1");
+		float swing = Play.Swing();
+		Play.Run("frames 1");
+		Assert.Equal(-7.5f, Play.Turn(Play.Swing() - swing), 3);
+		Play.Run("frames 53");
 		Assert.DoesNotContain(GameObject.FindGameObjectsWithTag("Circle"), c => c.GetComponent<BaseCircleScript>().circleType == GameManager.CIRCLE.RED);
 		Assert.True(switched != null);
 		Assert.Equal(GameManager.CIRCLE.BLACK, switched.circleType);

@@ -61,9 +61,9 @@ static class Play
 	}
 
 	/// <summary>The direction the crane swings to, in degrees.</summary>
-	static float Swing() => Angle(Crane.parent.rotation * new Vector3(1, 0, 0));
+	public static float Swing() => Angle(Crane.parent.rotation * new Vector3(1, 0, 0));
 	static float Angle(Vector3 v) => (float)(Math.Atan2(v.y, v.x) * 180 / Math.PI);
-	static float Turn(float degrees) => ((degrees % 360) + 540) % 360 - 180;
+	public static float Turn(float degrees) => ((degrees % 360) + 540) % 360 - 180;
 
 	/// <summary>Waits for the moment when a rope brought to the target's distance with the arrow keys (or touches)
 	/// gets there just before the swing points at it, brings it there, then lets the crane swing until it

@@ -78,6 +78,10 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static float Sqrt(float f) => (float)Math.Sqrt(f);
+		public static float Abs(float f) => Math.Abs(f);
+		public static float Sign(float f) => f >= 0 ? 1f : -1f;
+		public static int Min(int a, int b) => Math.Min(a, b);
+		public static int Max(int a, int b) => Math.Max(a, b);
 	}
 
 	/// <summary>Seeded, so a run is repeatable; Host.Reset seeds it again.</summary>
