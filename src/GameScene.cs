@@ -502,8 +502,9 @@ public class GameScene : BaseScene {
 
     /// <summary>
     /// This picks a point above the last black circle and within maxDistance of it. The y offset is
-    /// a whole number from 3 to 24 divided by 10, giving 0.3 to 2.4. The x value is limited to the
-    /// half-chord sqrt(r² - dy²). For example, with r = 2.5 and dy = 1.5, the half-chord is
+    /// a whole number from 3 to 24 divided by 10, giving 0.3 to 2.4, and no more than maxDistance
+    /// (1.6 at most for the slide patterns' 1.67), so the root stays real. The x value is limited
+    /// to the half-chord sqrt(r² - dy²). For example, with r = 2.5 and dy = 1.5, the half-chord is
     /// sqrt(6.25 - 2.25) = 2, so x lies within ±2 of the black circle. The loop retries until no 2D
     /// collider lies within 0.5, and it has no retry limit.
     /// </summary>
@@ -514,7 +515,7 @@ public class GameScene : BaseScene {
         Transform circlePos = lastBlackCircle.transform;
         do {
             float x, y, tempX1, tempX2;
-            float random = UnityEngine.Random.Range(3, 25);
+            float random = UnityEngine.Random.Range(3, Mathf.Min(25, (int)(maxDistance * 10f) + 1));
             y = random / 10f + circlePos.position.y;
             tempX1 = circlePos.position.x + 
                     Mathf.Sqrt((maxDistance * maxDistance) - ((y - circlePos.position.y) * (y - circlePos.position.y)));
@@ -649,6 +650,7 @@ public class GameScene : BaseScene {
         highScoreText.transform.SetParent(parent);
         highScoreText.GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, 0f);
         highScoreText.transform.SetParent(endPanel.transform);
+        highScoreText.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
 
         highText = ((GameObject)Instantiate(Resources.Load("Texts/HighscoreTextName"))).GetComponent<Text>();
         highText.transform.SetParent(parent);

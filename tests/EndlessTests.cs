@@ -105,6 +105,14 @@ public class EndlessTests
 		}
 		// The slide container and the crane-level and both rotation patterns.
 		Assert.Equal(4, GameObject.FindGameObjectsWithTag("Container").Length);
+		// The slide patterns' circles stay within their 1.67 reach.
+		for (int i = 0; i < 20; i++)
+		{
+			Vector3 last = scene.lastBlackCircle.transform.position;
+			scene.gameMode = i % 2 == 0 ? GameScene.GAME_MODE.SLIDE_MODE : GameScene.GAME_MODE.RED_SLIDE_MODE;
+			scene.ProgressGame();
+			Assert.True(Vector3.Distance(last, scene.lastBlackCircle.transform.position) <= 100f / 60f + 0.001f);
+		}
 	}
 
 	/// <summary>Lets the world scroll a while (a score over 20), then swings the crane into a red circle.</summary>
