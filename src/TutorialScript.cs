@@ -24,6 +24,7 @@ public class TutorialScript : BaseScene
 	public string language = "en";
 	public int tutorialIndex;
 	public bool tapped, gameOver, spcl;
+	private int tapFrame;
 	public TUTORIAL_STATE tutorialState;
 	private GameObject blinkImage;
 	private TutorialCraneScript craneScript;
@@ -144,6 +145,13 @@ public class TutorialScript : BaseScene
 		if(Input.GetKeyUp(KeyCode.Space))
 		{
 			tapped = true;
+		}
+		if(tapped)
+		{
+			// Input changes once a frame, and a frame may run several fixed steps: only the first
+			// of them takes the frame's tap.
+			tapped = tapFrame != Time.frameCount;
+			tapFrame = Time.frameCount;
 		}
 
 		// Tap steps advance on any tap, and EXTEND and SHORTEN advance on rope length.
@@ -315,6 +323,11 @@ public class TutorialScript : BaseScene
 	/// </summary>
 	public void EndTutorial()
 	{
+		// Ends once: a second exit press or red hit before the scene changes does nothing.
+		if (gameOver)
+		{
+			return;
+		}
 		// Stops the crane, which reads this flag.
 		gameOver = true;
 		GameObject endGamePanel = GameObject.Instantiate(Resources.Load("EndGamePanel")) as GameObject;

@@ -174,6 +174,7 @@ namespace UnityEngine
 		public static float deltaTime => 0.02f;
 		public static float fixedDeltaTime => 0.02f;
 		public static float time => Host.frame * 0.02f;
+		public static int frameCount => Host.frame;
 	}
 
 	public static class Screen
