@@ -257,10 +257,10 @@ public class LevelGameScene : BaseScene
 
     public void LevelCompleted()
     {
-        // bestLevel is overwritten with the level just finished, whether or not it is higher than
-        // the stored value.
+        // bestLevel keeps the highest level finished, so a replayed lower level does not lower it,
+        // and only a new best is reported below.
         GameManager.levelStatus[levelCount] = 2;
-        GameManager.bestLevel = levelCount;
+        GameManager.bestLevel = Mathf.Max(GameManager.bestLevel, levelCount);
         GameManager.SaveLevelStatus();
 
         if (levelCount >= GameManager.bestLevel && GameManager.gplayLogged)

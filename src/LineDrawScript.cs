@@ -131,7 +131,7 @@ public class LineDrawScript : MonoBehaviour
 
 	// Reset line shape animation
 	public void resetRate(){
-		for(int r = 0; r<20-1;r++){
+		for(int r = 0; r<20;r++){
 			rate[r]=1;
 		}
 	}
