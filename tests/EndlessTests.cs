@@ -11,15 +11,6 @@ public class EndlessTests
 		return Play.Find("GameScene").GetComponent<GameScene>();
 	}
 
-	/// <summary>Puts a circle of the given type in the crane's reach, the way the game spawns one.</summary>
-	static BaseCircleScript Spawn(GameScene scene, GameManager.CIRCLE type, Vector3 offset)
-	{
-		GameObject circle = (GameObject)Object.Instantiate(Resources.Load("BaseCircle"), Play.Crane.parent.position + offset, Quaternion.identity);
-		circle.transform.SetParent(scene.transform);
-		circle.GetComponent<BaseCircleScript>().Init(type, 99, GameScene.GAME_MODE.NORMAL_MODE);
-		return circle.GetComponent<BaseCircleScript>();
-	}
-
 	[Fact]
 	public void TouchingTheRightHalfCatchesTheNextBlackCircleAndTheWorldScrolls()
 	{
@@ -46,7 +37,7 @@ public class EndlessTests
 		CraneScript crane = Play.Crane.GetComponent<CraneScript>();
 		void CatchNew(GameManager.CIRCLE type, Vector3 offset)
 		{
-			BaseCircleScript circle = Spawn(scene, type, offset);
+			BaseCircleScript circle = Play.Spawn(type, offset);
 			Assert.Equal(circle.gameObject, Play.Catch(circle.transform));
 		}
 		CatchNew(GameManager.CIRCLE.BLUE, new Vector3(1.5f, 0, 0));
@@ -59,16 +50,13 @@ public class EndlessTests
 		Assert.Equal(-1f, crane.rotationMultiplier, 3);
 		Assert.Equal(1, crane.rotationAxis);
 		// The bomb clears only the reds that are red now, not a switching one that is black at the moment.
-		BaseCircleScript switched = Spawn(scene, GameManager.CIRCLE.RED, new Vector3(2, 2, 0));
+		BaseCircleScript switched = Play.Spawn(GameManager.CIRCLE.RED, new Vector3(2, 2, 0));
 		switched.SwitchColorBR();
 		Assert.Contains(GameObject.FindGameObjectsWithTag("Circle"), c => c.GetComponent<BaseCircleScript>().circleType == GameManager.CIRCLE.RED);
 		// High up the step is 7.5 degrees, reversed too.
 		scene.height = 1000;
 		CatchNew(GameManager.CIRCLE.BOMB, new Vector3(0, -1, 0));
-		Play.Run("frames 1");
-		float swing = Play.Swing();
-		Play.Run("frames 1");
-		Assert.Equal(-7.5f, Play.Turn(Play.Swing() - swing), 3);
+		Assert.Equal(-7.5f, Play.SwingStep(), 3);
 		Play.Run("frames 53");
 		Assert.DoesNotContain(GameObject.FindGameObjectsWithTag("Circle"), c => c.GetComponent<BaseCircleScript>().circleType == GameManager.CIRCLE.RED);
 		Assert.True(switched != null);
@@ -116,17 +104,17 @@ public class EndlessTests
 	}
 
 	/// <summary>Lets the world scroll a while (a score over 20), then swings the crane into a red circle.</summary>
-	static void EndOnRed(GameScene scene)
+	static void EndOnRed()
 	{
 		Play.Run("frames 300");
-		Play.Catch(Spawn(scene, GameManager.CIRCLE.RED, new Vector3(0, -1, 0)).transform);
+		Play.Catch(Play.Spawn(GameManager.CIRCLE.RED, new Vector3(0, -1, 0)).transform);
 	}
 
 	[Fact]
 	public void RedEndsTheGameWithScoreBestAndNewRecordAndRestartStartsAgain()
 	{
 		GameScene scene = StartEndless();
-		EndOnRed(scene);
+		EndOnRed();
 		string score = Play.Text("HeightText(Clone)");
 		Assert.True(int.Parse(score) > 10);
 		Assert.Equal(score, Play.Text("FinishText(Clone)"));
@@ -141,7 +129,7 @@ public class EndlessTests
 		Assert.Null(GameObject.FindWithTag("EndGamePanel"));
 		scene = Play.Find("GameScene").GetComponent<GameScene>();
 		// A quick, lower score is no record.
-		string log = Play.Log(() => Play.Catch(Spawn(scene, GameManager.CIRCLE.RED, new Vector3(0.82f, 0.57f, 0)).transform));
+		string log = Play.Log(() => Play.Catch(Play.Spawn(GameManager.CIRCLE.RED, new Vector3(0.82f, 0.57f, 0)).transform));
 		Assert.True(int.Parse(Play.Text("FinishText(Clone)")) < int.Parse(score));
 		Assert.Contains("Analytics gameEnd: score=" + Play.Text("FinishText(Clone)") + ", circleGameMode=normal, playCount=2", log);
 		Assert.Null(Play.Find("NewRecordText(Clone)"));
@@ -154,9 +142,9 @@ public class EndlessTests
 	[Fact]
 	public void EveryThirdGameOverTenShowsAHouseAdThenInterstitialsAndARatePopupAfterTen()
 	{
-		GameScene scene = StartEndless();
+		StartEndless();
 		GameManager.adCount = 11;
-		EndOnRed(scene);
+		EndOnRed();
 		Transform panel = GameObject.FindWithTag("EndGamePanel").transform;
 		Assert.NotNull(Play.Find("GameAd(Clone)"));
 		Assert.Equal(panel, Play.Find("RateScreen(Clone)").transform.parent);
@@ -172,7 +160,7 @@ public class EndlessTests
 		GameManager.adCount = 14;
 		GameManager.levelPlayCount = 1;
 		Play.Run("click RestartButton(Clone)");
-		string log = Play.Log(() => EndOnRed(Play.Find("GameScene").GetComponent<GameScene>()));
+		string log = Play.Log(EndOnRed);
 		Assert.Contains("Interstitial ad shown", log);
 		Assert.Null(Play.Find("GameAd(Clone)"));
 		Assert.Null(Play.Find("RateScreen(Clone)"));
@@ -182,15 +170,15 @@ public class EndlessTests
 	[Fact]
 	public void LeaderboardSignsInThenShowsTheReportedScores()
 	{
-		GameScene scene = StartEndless();
-		EndOnRed(scene);
+		StartEndless();
+		EndOnRed();
 		string first = Play.Text("FinishText(Clone)");
 		string log = Play.Log("click LeaderboardButton(Clone)");
 		Assert.Contains("Signed in", log);
 		Assert.Contains("Leaderboard YOUR_LEADERBOARD_ID: ", log);
 		Assert.DoesNotContain(first, log);
 		Play.Run("click RestartButton(Clone)");
-		EndOnRed(Play.Find("GameScene").GetComponent<GameScene>());
+		EndOnRed();
 		log = Play.Log("click LeaderboardButton(Clone)");
 		Assert.DoesNotContain("Signed in", log);
 		Assert.Contains("Leaderboard YOUR_LEADERBOARD_ID: " + Play.Text("FinishText(Clone)"), log);

@@ -61,9 +61,28 @@ static class Play
 	}
 
 	/// <summary>The direction the crane swings to, in degrees.</summary>
-	public static float Swing() => Angle(Crane.parent.rotation * new Vector3(1, 0, 0));
+	static float Swing() => Angle(Crane.parent.rotation * new Vector3(1, 0, 0));
 	static float Angle(Vector3 v) => (float)(Math.Atan2(v.y, v.x) * 180 / Math.PI);
-	public static float Turn(float degrees) => ((degrees % 360) + 540) % 360 - 180;
+	static float Turn(float degrees) => ((degrees % 360) + 540) % 360 - 180;
+
+	/// <summary>Runs two steps and returns the second one's swing in degrees, as the first step on a new circle
+	/// repeats the angle it was caught at.</summary>
+	public static float SwingStep()
+	{
+		Run("frames 1");
+		float before = Swing();
+		Run("frames 1");
+		return Turn(Swing() - before);
+	}
+
+	/// <summary>Puts a circle of the given type in the crane's reach, beside the crane's circle, the way the game spawns one.</summary>
+	public static BaseCircleScript Spawn(GameManager.CIRCLE type, Vector3 offset)
+	{
+		GameObject circle = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("BaseCircle"), Crane.parent.position + offset, Quaternion.identity);
+		circle.transform.SetParent(Crane.parent.parent);
+		circle.GetComponent<BaseCircleScript>().Init(type, 99, GameScene.GAME_MODE.NORMAL_MODE);
+		return circle.GetComponent<BaseCircleScript>();
+	}
 
 	/// <summary>Waits for the moment when a rope brought to the target's distance with the arrow keys (or touches)
 	/// gets there just before the swing points at it, brings it there, then lets the crane swing until it
@@ -72,11 +91,7 @@ static class Play
 	{
 		Transform hub = Crane.parent;
 		int steps = (int)Math.Round((Vector3.Distance(hub.position, target.position) - Rope()) / 0.05f);
-		// The swing's first step on a new circle repeats the angle it was caught at.
-		Run("frames 1");
-		float before = Swing();
-		Run("frames 1");
-		float step = Turn(Swing() - before);
+		float step = SwingStep();
 		for (int i = 0; i < 400 && Math.Abs(Turn(Angle(target.position - hub.position) - Swing() - (Math.Abs(steps) + 3) * step)) > Math.Abs(step) / 2 + 0.01f; i++)
 			Run("frames 1");
 		if (touch) Run($"touch {(steps > 0 ? 600 : 100)} 640 {Math.Abs(steps)}");

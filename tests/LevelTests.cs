@@ -136,16 +136,11 @@ public class LevelTests
 		Play.Run("frames 1");
 		foreach (GameManager.CIRCLE type in new[] { GameManager.CIRCLE.GREEN }.Concat(Enumerable.Repeat(GameManager.CIRCLE.BLUE, 8)))
 		{
-			GameObject circle = (GameObject)Object.Instantiate(Resources.Load("BaseCircle"), Play.Crane.parent.position + new Vector3(1, 0, 0), Quaternion.identity);
-			circle.transform.SetParent(Play.Crane.parent.parent);
-			circle.GetComponent<BaseCircleScript>().Init(type, 1, GameScene.GAME_MODE.NORMAL_MODE);
-			Assert.Equal(circle, Play.Catch(circle.transform));
+			BaseCircleScript circle = Play.Spawn(type, new Vector3(1, 0, 0));
+			Assert.Equal(circle.gameObject, Play.Catch(circle.transform));
 		}
 		Assert.Equal(-10.54f, Play.Crane.GetComponent<LevelCraneScript>().rotationMultiplier, 2);
-		Play.Run("frames 1");
-		float swing = Play.Swing();
-		Play.Run("frames 1");
-		Assert.Equal(-7.5f, Play.Turn(Play.Swing() - swing), 3);
+		Assert.Equal(-7.5f, Play.SwingStep(), 3);
 	}
 
 	[Fact]
