@@ -99,7 +99,7 @@ public class LevelCraneScript : MonoBehaviour {
 
 		// These levels animate circles; the caught circle stops animating at unit scale, and a
 		// switch-colour circle left behind resumes.
-		switch (gameSceneScript.levelCount) {
+		switch (gameSceneScript.currentLevel) {
 		case 24:
 		case 25:
 		case 26:

@@ -43,7 +43,7 @@ public class LevelGameScene : BaseScene
 
     public Vector3 anchorCirclePosition;
 
-    public int levelCount;
+    public int currentLevel;
 
     LevelScript levelScript;
 
@@ -236,12 +236,12 @@ public class LevelGameScene : BaseScene
 
     public void StartLevel(int level)
     {
-        levelCount = level;
+        currentLevel = level;
 
-        heightText.text = levelCount + string.Empty;
+        heightText.text = currentLevel + string.Empty;
         // A status of 2 marks a completed level, and its number is shown green. Any other status
         // shows it dark grey.
-        if (GameManager.levelStatus[levelCount] == 2)
+        if (GameManager.levelStatus[currentLevel] == 2)
         {
             heightText.color = new Color(0.4f, 0.7922f, 0.4863f, 1.00f);
         }
@@ -251,31 +251,31 @@ public class LevelGameScene : BaseScene
         }
         // The retry counter is raised on every start, including restarts. InitEndGame reads it
         // through GetRetryCount to decide whether to offer the skip button.
-        GameManager.IncreaseRetry(levelCount);
-        levelScript.InvokeLevel(levelCount);
+        GameManager.IncreaseRetry(currentLevel);
+        levelScript.InvokeLevel(currentLevel);
     }
 
     public void LevelCompleted()
     {
         // bestLevel keeps the highest level finished, so a replayed lower level does not lower it,
         // and only a new best is reported below.
-        GameManager.levelStatus[levelCount] = 2;
-        GameManager.bestLevel = Mathf.Max(GameManager.bestLevel, levelCount);
+        GameManager.levelStatus[currentLevel] = 2;
+        GameManager.bestLevel = Mathf.Max(GameManager.bestLevel, currentLevel);
         GameManager.SaveLevelStatus();
 
-        if (levelCount >= GameManager.bestLevel && GameManager.gplayLogged)
+        if (currentLevel >= GameManager.bestLevel && GameManager.gplayLogged)
         {
             // The score reported is one-based: finishing level index 0 reports 1.
-            Social.ReportScore(levelCount + 1, "LEADERBOARD_ID_PLACEHOLDER", (bool success) => { });
+            Social.ReportScore(currentLevel + 1, "LEADERBOARD_ID_PLACEHOLDER", (bool success) => { });
         }
 
-        levelCount++;
-        heightText.text = levelCount.ToString();
+        currentLevel++;
+        heightText.text = currentLevel.ToString();
         // There are 96 levels, indices 0 to 95. Finishing index 95 shows the final congratulations
         // panel instead of loading another level.
-        if (levelCount < 96)
+        if (currentLevel < GameManager.levelCount)
         {
-            if (GameManager.levelStatus[levelCount] == 2)
+            if (GameManager.levelStatus[currentLevel] == 2)
             {
                 heightText.color = new Color(0.4f, 0.7922f, 0.4863f, 1.00f);
             }
@@ -285,12 +285,12 @@ public class LevelGameScene : BaseScene
             }
             // A status of 0 means locked. Completing the previous level raises it to 1, unlocked,
             // but never lowers a level that is already completed (2).
-            if (GameManager.levelStatus[levelCount] == 0)
+            if (GameManager.levelStatus[currentLevel] == 0)
             {
-                GameManager.levelStatus[levelCount] = 1;
+                GameManager.levelStatus[currentLevel] = 1;
                 GameManager.SaveLevelStatus();
             }
-            levelScript.InvokeLevel(levelCount);
+            levelScript.InvokeLevel(currentLevel);
         }
         else
         {
@@ -460,9 +460,9 @@ public class LevelGameScene : BaseScene
        );
         // The skip offer requires all of these: a next level exists, the next level is still
         // locked, the current level's retry count is above 2, levels are not all unlocked, and a
-        // Unity Ads video is ready. The levelCount + 1 < 96 test keeps the levelStatus index in
-        // range.
-        if ((levelCount + 1) < 96 && GameManager.levelStatus[levelCount + 1] == 0 && GameManager.GetRetryCount() > 2 && !GameManager.unlockAll && Advertisement.IsReady())
+        // Unity Ads video is ready. The currentLevel + 1 < GameManager.levelCount test keeps the
+        // levelStatus index in range.
+        if ((currentLevel + 1) < GameManager.levelCount && GameManager.levelStatus[currentLevel + 1] == 0 && GameManager.GetRetryCount() > 2 && !GameManager.unlockAll && Advertisement.IsReady())
         {
             GameObject skipO = (GameObject)Instantiate(Resources.Load("Buttons/SkipButton"));
             skipButton = skipO.GetComponent<Button>();
@@ -492,8 +492,8 @@ public class LevelGameScene : BaseScene
 
     void OnRestartButtonClicked()
     {
-        Debug.Log("On Restart Level:" + levelCount);
-        sceneManager.StartLevel(levelCount);
+        Debug.Log("On Restart Level:" + currentLevel);
+        sceneManager.StartLevel(currentLevel);
     }
 
     /// <summary>
@@ -509,7 +509,7 @@ public class LevelGameScene : BaseScene
         lineScript.Reset();
         gameState = GAME_STATE.GAME_END;
         InitEndGame();
-        levelEndText.text = levelCount + string.Empty;
+        levelEndText.text = currentLevel + string.Empty;
 
         // The rating panel appears at most once: the flag is set and persisted as soon as the
         // panel is shown. It is offered only after the best level passes 24.
@@ -603,7 +603,7 @@ public class LevelGameScene : BaseScene
     public void BombFunction()
     {
         firstCircle.ChangeColor(GameManager.CIRCLE.YELLOW);
-        switch (levelCount)
+        switch (currentLevel)
         {
             case 38:
             case 57:
@@ -712,21 +712,21 @@ public class LevelGameScene : BaseScene
                 {
                     Analytics.CustomEvent("gameOver", new Dictionary<string, object> { { "videoAd", "UnityFin" } });
 
-                    // levelCount + 1 is within the 96 levels, because the skip button is created
+                    // currentLevel + 1 is within the 96 levels, because the skip button is created
                     // only when that index is below 96.
-                    GameManager.levelStatus[levelCount + 1] = 1;
+                    GameManager.levelStatus[currentLevel + 1] = 1;
                     GameManager.SaveLevelStatus();
 
-                    sceneManager.StartLevel(levelCount + 1);
+                    sceneManager.StartLevel(currentLevel + 1);
                     break;
                 }
             case ShowResult.Skipped:
                 {
-                    GameManager.levelStatus[levelCount + 1] = 1;
+                    GameManager.levelStatus[currentLevel + 1] = 1;
                     GameManager.SaveLevelStatus();
 
                     Analytics.CustomEvent("VideoAd", new Dictionary<string, object> { { "videoAd", "UnitySkip" } });
-                    sceneManager.StartLevel(levelCount + 1);
+                    sceneManager.StartLevel(currentLevel + 1);
                     break;
                 }
             case ShowResult.Failed:

@@ -64,7 +64,7 @@ public class LevelTests
 		Play.Catch(Circle(GameManager.CIRCLE.YELLOW));
 		Assert.Contains(Status("21"), Play.Prefs());
 		Assert.Contains("\"LevelPlayCount\":1", Play.Prefs());
-		Assert.Equal(1, scene.levelCount);
+		Assert.Equal(1, scene.currentLevel);
 		Assert.Equal("1", Play.Text("HeightText(Clone)"));
 		Play.Run("frames 1");
 		// Level 1: a red circle between the start and the target.
@@ -111,7 +111,7 @@ public class LevelTests
 		Assert.Equal(bomb.gameObject, Play.Catch(bomb));
 		Assert.Equal(GameManager.CIRCLE.YELLOW, scene.firstCircle.circleType);
 		Play.Catch(scene.firstCircle.transform);
-		Assert.Equal(36, scene.levelCount);
+		Assert.Equal(36, scene.currentLevel);
 		Assert.Equal(2, GameManager.levelStatus[35]);
 	}
 
@@ -220,7 +220,7 @@ public class LevelTests
 		Advertisement.SetResultForTests(result);
 		Play.Run("click SkipButton(Clone)", "frames 60");
 		LevelGameScene scene = Play.Find("LevelGameScene").GetComponent<LevelGameScene>();
-		Assert.Equal(2, scene.levelCount);
+		Assert.Equal(2, scene.currentLevel);
 		Assert.Equal(LevelGameScene.GAME_STATE.GAME_PLAY, scene.gameState);
 		Assert.Contains(Status("211"), Play.Prefs());
 	}
@@ -261,7 +261,7 @@ public class LevelTests
 			sceneManager.StartLevel(level);
 			Play.Run("frames 2");
 			LevelGameScene scene = Play.Find("LevelGameScene").GetComponent<LevelGameScene>();
-			Assert.Equal(level, scene.levelCount);
+			Assert.Equal(level, scene.currentLevel);
 			Assert.Equal(scene.firstCircle.transform, Play.Crane.parent);
 			Assert.True(GameObject.FindGameObjectsWithTag("Circle").Length > 1);
 			Assert.Equal(LevelGameScene.GAME_STATE.GAME_PLAY, scene.gameState);
