@@ -514,13 +514,13 @@ public class GameScene : BaseScene {
         int count = 0;
         Transform circlePos = lastBlackCircle.transform;
         do {
-            float x, y, tempX1, tempX2;
+            float x, y, rightX, leftX;
             float random = UnityEngine.Random.Range(3, Mathf.Min(25, (int)(maxDistance * 10f) + 1));
             y = random / 10f + circlePos.position.y;
-            tempX1 = circlePos.position.x + 
+            rightX = circlePos.position.x + 
                     Mathf.Sqrt((maxDistance * maxDistance) - ((y - circlePos.position.y) * (y - circlePos.position.y)));
-            tempX2 = 2 * circlePos.position.x - tempX1;
-            x = UnityEngine.Random.Range(tempX2, tempX1);
+            leftX = 2 * circlePos.position.x - rightX;
+            x = UnityEngine.Random.Range(leftX, rightX);
             position = new Vector3(x, y, 0f);
             collider = Physics2D.OverlapCircle(position, 0.5f);
             count++;

@@ -59,11 +59,11 @@ public class LevelGameScene : BaseScene
 
         gameState = GAME_STATE.NONE;
 
-        GameObject h1 = (GameObject)Instantiate(Resources.Load("HeightText"));
-        h1.transform.SetParent(GameObject.Find("Canvas").transform);
-        h1.GetComponent<RectTransform>().anchoredPosition = new Vector3(0.0f, 0.0f, 0.0f);
-        h1.GetComponent<RectTransform>().localScale = new Vector3(1.0f, 1.0f, 1.0f);
-        heightText = h1.GetComponent<Text>();
+        GameObject heightTextObject = (GameObject)Instantiate(Resources.Load("HeightText"));
+        heightTextObject.transform.SetParent(GameObject.Find("Canvas").transform);
+        heightTextObject.GetComponent<RectTransform>().anchoredPosition = new Vector3(0.0f, 0.0f, 0.0f);
+        heightTextObject.GetComponent<RectTransform>().localScale = new Vector3(1.0f, 1.0f, 1.0f);
+        heightText = heightTextObject.GetComponent<Text>();
     }
 
     void Start()
@@ -162,9 +162,9 @@ public class LevelGameScene : BaseScene
                     inputAvailable = true;
                 }
 
-                INPUT_TYPE inputT = CheckInput();
+                INPUT_TYPE inputType = CheckInput();
 
-                switch (inputT)
+                switch (inputType)
                 {
                     case INPUT_TYPE.GROW_CRANE:
                         if (inputAvailable)
@@ -199,7 +199,7 @@ public class LevelGameScene : BaseScene
     {
         // -1 means no active touch was found. Touch positions are screen pixels and never
         // negative, so a real touch cannot be mistaken for it.
-        float t = -1;
+        float xPos = -1;
         for (int i = Input.touchCount - 1; i >= 0; i--)
         {
             switch (Input.GetTouch(i).phase)
@@ -207,7 +207,7 @@ public class LevelGameScene : BaseScene
                 case TouchPhase.Began:
                 case TouchPhase.Moved:
                 case TouchPhase.Stationary:
-                    t = Input.GetTouch(i).position.x;
+                    xPos = Input.GetTouch(i).position.x;
                     break;
                 case TouchPhase.Ended:
                 case TouchPhase.Canceled:
@@ -215,7 +215,7 @@ public class LevelGameScene : BaseScene
             }
         }
 
-        if (t == -1)
+        if (xPos == -1)
         {
             return INPUT_TYPE.NONE;
         }
@@ -223,7 +223,7 @@ public class LevelGameScene : BaseScene
         {
             // Screen.width / 2 is integer division: on a 1081-pixel-wide screen the split is at
             // 540. A touch exactly on the split counts as the left half and shortens the rope.
-            if (t > Screen.width / 2)
+            if (xPos > Screen.width / 2)
             {
                 return INPUT_TYPE.GROW_CRANE;
             }

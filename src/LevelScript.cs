@@ -1201,10 +1201,10 @@ public class LevelScript : MonoBehaviour {
 	/// circle's parent, and they recolour the circle itself.
 	/// </summary>
 	BaseCircleScript CreateCraneLevelAt(Vector3 pos){
-		GameObject tempCraneParent = (GameObject)Instantiate (Resources.Load ("CraneLevel"));
-		tempCraneParent.transform.position = pos;
-		tempCraneParent.transform.SetParent (this.transform);
-		return tempCraneParent.transform.GetChild (0).GetComponent<BaseCircleScript> ();
+		GameObject craneLevel = (GameObject)Instantiate (Resources.Load ("CraneLevel"));
+		craneLevel.transform.position = pos;
+		craneLevel.transform.SetParent (this.transform);
+		return craneLevel.transform.GetChild (0).GetComponent<BaseCircleScript> ();
 	}
 	/// <summary>
 	/// The container keeps spinning on its own. The returned circle is lifted out of it at once, so

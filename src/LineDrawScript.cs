@@ -8,7 +8,7 @@ public class LineDrawScript : MonoBehaviour
 	public int verticeIndex;
 	bool firstTime=true;
 	public float[] rate;
-	int blaCount=0;
+	int frameCount=0;
 
 
 	// Use this for initialization
@@ -68,7 +68,7 @@ public class LineDrawScript : MonoBehaviour
 		}
 
 		// This counts frames. It is only wrapped back to 0 inside createCurvedLine.
-		blaCount++;
+		frameCount++;
 	}
 	
 	// Load the line material from Resources
@@ -79,25 +79,25 @@ public class LineDrawScript : MonoBehaviour
 
 	// create the curved line between two vertices
 	void createCurvedLine(Vector2 v1, Vector2 v2, int rateIndex){
-		Vector2 perpLine = new Vector2 ((v2.x + v1.x) / 2, (v2.y + v1.y) / 2);
+		Vector2 midpoint = new Vector2 ((v2.x + v1.x) / 2, (v2.y + v1.y) / 2);
 
-		float dx = v1.x - perpLine.x;
-		float dy = v1.y - perpLine.y;
+		float dx = v1.x - midpoint.x;
+		float dy = v1.y - midpoint.y;
 		
 		float mag = Mathf.Sqrt (dx * dx + dy * dy);
 		dx /= mag;
 		dy /= mag;
 
-		Vector2 newPoint = new Vector2(0,0);
-		if (blaCount<3) {
+		Vector2 controlPoint = new Vector2(0,0);
+		if (frameCount<3) {
 			// The control point sits off the midpoint, perpendicular to the chord, at half the
 			// half-chord length times the rate. With a 4-unit segment at rate 1 it lies 1 unit
-			// off. The side flips depending on blaCount.
-			newPoint = new Vector2 (perpLine.x + mag * dy * rate [rateIndex] * 0.5f, perpLine.y - mag * dx * rate [rateIndex] * 0.5f);
+			// off. The side flips depending on frameCount.
+			controlPoint = new Vector2 (midpoint.x + mag * dy * rate [rateIndex] * 0.5f, midpoint.y - mag * dx * rate [rateIndex] * 0.5f);
 		}else{
-			newPoint = new Vector2 (perpLine.x - mag * dy * rate [rateIndex] * 0.5f, perpLine.y + mag * dx * rate [rateIndex] * 0.5f);
-			if(blaCount>4)
-				blaCount=0;
+			controlPoint = new Vector2 (midpoint.x - mag * dy * rate [rateIndex] * 0.5f, midpoint.y + mag * dx * rate [rateIndex] * 0.5f);
+			if(frameCount>4)
+				frameCount=0;
 		}
 
 		// curve straightening animation
@@ -112,9 +112,9 @@ public class LineDrawScript : MonoBehaviour
 			
 			// GL.LINES takes vertices in pairs, so each inner sample is emitted twice to join it
 			// to the next one. That gives 11 samples and 10 segments, or 20 vertices.
-			GL.Vertex3((v1.x*a*a + newPoint.x*2*a*b + v2.x*b*b),(v1.y*a*a + newPoint.y*2*a*b + v2.y*b*b),0f);
+			GL.Vertex3((v1.x*a*a + controlPoint.x*2*a*b + v2.x*b*b),(v1.y*a*a + controlPoint.y*2*a*b + v2.y*b*b),0f);
 			if(c>0 && c<10)
-				GL.Vertex3((v1.x*a*a + newPoint.x*2*a*b + v2.x*b*b),(v1.y*a*a + newPoint.y*2*a*b + v2.y*b*b),0f);
+				GL.Vertex3((v1.x*a*a + controlPoint.x*2*a*b + v2.x*b*b),(v1.y*a*a + controlPoint.y*2*a*b + v2.y*b*b),0f);
 				
 			a-=0.1f;
 			b=1-a;
