@@ -208,16 +208,16 @@ public class CraneScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Grows 0.05 per call up to 2.5, so it reaches full length in 50 calls.
+	/// Grows 0.05 per call up to ROPELENGTH, so it reaches full length in 50 calls.
 	/// </summary>
 	public void ExtendRope()
 	{
-		if (ropeLength < 2.5f)
+		if (ropeLength < GameManager.ROPELENGTH)
 		{
 			ropeLength += 0.05f;
-			if (ropeLength > 2.5f)
+			if (ropeLength > GameManager.ROPELENGTH)
 			{
-				ropeLength = 2.5f;
+				ropeLength = GameManager.ROPELENGTH;
 			}
 		}
 	}

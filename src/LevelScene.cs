@@ -95,8 +95,8 @@ internal class LevelScene : BaseScene
         }
 
         // for the 96 levels (48 on each level menu canvas), instantiate the buttons and put them into their respective level menu canvas containers, assigning the appropriate color by checking the levelstatus int array
-        levelButtons = new Button[96];
-        for (int i = 0; i < 96; i++)
+        levelButtons = new Button[GameManager.levelCount];
+        for (int i = 0; i < GameManager.levelCount; i++)
         {
             levelButtons[i] = ((GameObject)GameObject.Instantiate(Resources.Load("Buttons/LevelButton"))).GetComponent<Button>();
             ((levelButtons[i].transform.GetChild(0)).GetComponent<Text>()).text = i.ToString();
