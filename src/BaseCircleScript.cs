@@ -66,7 +66,6 @@ public class BaseCircleScript : MonoBehaviour
 			GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, alpha);
 			break;
 		}
-		return;
 	}
 	
 	private void FixedUpdate()
@@ -205,6 +204,5 @@ public class BaseCircleScript : MonoBehaviour
 			GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, alpha);
 			break;
 		}
-		return;
 	}
 }

@@ -114,7 +114,6 @@ public class CraneScript : MonoBehaviour
 						parentTransform.GetChild(i).transform.DOScale(0f, 1f).OnComplete(delegate()
 						{
 							DestroyShrunk(parentTransform.GetChild(j).gameObject);
-							return;
 						});
 					}
 				}

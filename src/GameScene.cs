@@ -377,13 +377,12 @@ public class GameScene : BaseScene {
                 break;
         }
 
-        string eventName = "gameEnd";
         Dictionary<string, object> eventParameters = new Dictionary<string, object>() {
             { "score", thisScore },
             { "circleGameMode", circleGameMode },
             { "playCount", GameManager.adCount }
         };
-        Analytics.CustomEvent(eventName, eventParameters);
+        Analytics.CustomEvent("gameEnd", eventParameters);
     }
 
     /// <summary>
@@ -509,9 +508,8 @@ public class GameScene : BaseScene {
     /// collider lies within 0.5, and it has no retry limit.
     /// </summary>
     private Vector3 CalculateCircleCoordinate(float maxDistance) {
-        Collider2D collider = new Collider2D();
-        Vector3 position = new Vector3(0f, 0f, 0f);
-        int count = 0;
+        Collider2D collider;
+        Vector3 position;
         Transform circlePos = lastBlackCircle.transform;
         do {
             float x, y, rightX, leftX;
@@ -523,7 +521,6 @@ public class GameScene : BaseScene {
             x = UnityEngine.Random.Range(leftX, rightX);
             position = new Vector3(x, y, 0f);
             collider = Physics2D.OverlapCircle(position, 0.5f);
-            count++;
         } while (collider != null);
 
         return position;

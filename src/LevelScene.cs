@@ -78,7 +78,7 @@ internal class LevelScene : BaseScene
         {
             // Levels 0 to 47 keep the first page in view. 48 and above shift both pages one width
             // left so the second page is shown at once.
-            if (((int)GameManager.retryLevel / 48) == 0)
+            if ((GameManager.retryLevel / 48) == 0)
             {
                 canvasContainer.anchorMin = new Vector2(0, 0);
                 canvasContainer.anchorMax = new Vector2(1, 1);
@@ -111,10 +111,9 @@ internal class LevelScene : BaseScene
             // Each listener must capture its own copy of the index. Capturing the loop variable
             // would make every button start level 96.
             int j = i;
-            RectTransform trans;
-            trans = levelButtons[i].GetComponent<RectTransform>();
+            RectTransform trans = levelButtons[i].GetComponent<RectTransform>();
             // set the anchor to the right spot
-            trans.anchorMax = new Vector2(0.15f + ((int)i % 6) * 0.14f, 0.8f - ((int)i % 48 / 6) * 0.1f);
+            trans.anchorMax = new Vector2(0.15f + (i % 6) * 0.14f, 0.8f - (i % 48 / 6) * 0.1f);
             // With min equal to max the anchor is a single point, so the button keeps the size set
             // in its prefab.
             trans.anchorMin = trans.anchorMax;

@@ -50,7 +50,7 @@ public class LineDrawScript : MonoBehaviour
 						GL.Vertex3 (vertices [v].x, vertices [v].y, vertices [v].z);
 						GL.Vertex3 (vertices [v + 1].x, vertices [v + 1].y, vertices [v + 1].z);
 					}else{
-						createCurvedLine((Vector2)vertices[v], (Vector2)vertices[v+1],v);	
+						createCurvedLine(vertices[v], vertices[v+1],v);	
 					}
 				}
 			}
@@ -61,7 +61,7 @@ public class LineDrawScript : MonoBehaviour
 					GL.Vertex3 (vertices [19].x, vertices [19].y, vertices [19].z);
 					GL.Vertex3 (vertices [0].x, vertices [0].y, vertices [0].z);
 				}else{
-					createCurvedLine((Vector2)vertices[19], (Vector2)vertices[0],19);
+					createCurvedLine(vertices[19], vertices[0],19);
 				}
 			}
 			GL.End ();

@@ -105,11 +105,9 @@ public class MainMenuScene : BaseScene
         });
 
         // variable to hold the spritestate of the music button
-        SpriteState s;
-        s = new SpriteState();
         // The current state is copied so that only the pressed sprite changes. SpriteState is a
         // struct, so it has to be assigned back to the button to take effect.
-        s = musicButton.spriteState;
+        SpriteState s = musicButton.spriteState;
 
         // read all the sprites in the main menu atlas
         mainMenuAtlas = Resources.LoadAll<Sprite>("Sprites/mainmenuatlas");
@@ -225,9 +223,7 @@ public class MainMenuScene : BaseScene
         PlayerPrefs.SetInt("MusicOn", GameManager.musicOn ? 1 : 0);
 
         // variable to hold the spritestate of the music button
-        SpriteState s;
-        s = new SpriteState();
-        s = musicButton.spriteState;
+        SpriteState s = musicButton.spriteState;
 
         // set the sprites of the music button based on GameManager's musicOn component, which is stored on the last sesion in the playerprefs too.
         if (GameManager.musicOn)

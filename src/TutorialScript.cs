@@ -62,7 +62,7 @@ public class TutorialScript : BaseScene
 		crane = GameObject.Instantiate(Resources.Load ("Crane")) as GameObject;
 		// The crane starts attached to this first circle. mainScript is set here, before the
 		// crane's first FixedUpdate reads it.
-		craneScript = crane.AddComponent<TutorialCraneScript>() as TutorialCraneScript;
+		craneScript = crane.AddComponent<TutorialCraneScript>();
 		craneScript.Init (circle);
 		craneScript.mainScript = this;
 
