@@ -118,17 +118,17 @@ public class GameScene : BaseScene {
         heightTextObject.GetComponent<RectTransform>().localScale = new Vector3 (1f, 1f, 1f);
         heightText = heightTextObject.GetComponent<Text>();
 
-        GameObject plusTextObject = (GameObject)Instantiate(Resources.Load("PlusImage"));
-        plusImage = plusTextObject.GetComponent<Image>();
-        plusTextObject.transform.SetParent(GameObject.Find("Canvas").transform);
-        plusTextObject.GetComponent<RectTransform>().localScale = new Vector3 (1f, 1f, 1f);
-        plusTextObject.GetComponent<RectTransform>().anchoredPosition = new Vector3(0f, 0f, 0f);
+        GameObject plusImageObject = (GameObject)Instantiate(Resources.Load("PlusImage"));
+        plusImage = plusImageObject.GetComponent<Image>();
+        plusImageObject.transform.SetParent(GameObject.Find("Canvas").transform);
+        plusImageObject.GetComponent<RectTransform>().localScale = new Vector3 (1f, 1f, 1f);
+        plusImageObject.GetComponent<RectTransform>().anchoredPosition = new Vector3(0f, 0f, 0f);
 
-        GameObject minusTextObject = (GameObject)Instantiate(Resources.Load("MinusImage"));
-        minusImage = minusTextObject.GetComponent<Image>();
-        minusTextObject.transform.SetParent(GameObject.Find("Canvas").transform);
-        minusTextObject.GetComponent<RectTransform>().localScale = new Vector3 (1f, 1f, 1f);
-        minusTextObject.GetComponent<RectTransform>().anchoredPosition = new Vector3(0f, 0f, 0f);
+        GameObject minusImageObject = (GameObject)Instantiate(Resources.Load("MinusImage"));
+        minusImage = minusImageObject.GetComponent<Image>();
+        minusImageObject.transform.SetParent(GameObject.Find("Canvas").transform);
+        minusImageObject.GetComponent<RectTransform>().localScale = new Vector3 (1f, 1f, 1f);
+        minusImageObject.GetComponent<RectTransform>().anchoredPosition = new Vector3(0f, 0f, 0f);
 
         //Home Button Initialization
         GameObject homeButtonObject = (GameObject)Instantiate(Resources.Load("Buttons/HomeButton"));

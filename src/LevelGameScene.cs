@@ -294,13 +294,13 @@ public class LevelGameScene : BaseScene
         }
         else
         {
-            Transform panelT = GameObject.Find("Canvas").transform;
+            Transform canvasTransform = GameObject.Find("Canvas").transform;
 
             GameObject endGamePanelGO = (GameObject)Instantiate(Resources.Load("EndGamePanel"));
             // Each element is first parented to the canvas and placed there, then moved under the
             // panel. SetParent keeps the world position by default, so the panel-relative
             // placement comes from the canvas-space position.
-            endGamePanelGO.transform.SetParent(panelT);
+            endGamePanelGO.transform.SetParent(canvasTransform);
             endGamePanelGO.GetComponent<RectTransform>().anchoredPosition = new Vector2(0.0f, 0.0f);
             endGamePanelGO.GetComponent<RectTransform>().localScale = new Vector3(1.0f, 1.0f, 1.0f);
 
@@ -310,7 +310,7 @@ public class LevelGameScene : BaseScene
 
             GameObject homeO = (GameObject)Instantiate(Resources.Load("Buttons/HomeButton"));
             homeButton = homeO.GetComponent<Button>();
-            homeButton.transform.SetParent(panelT);
+            homeButton.transform.SetParent(canvasTransform);
             homeButton.GetComponent<RectTransform>().anchoredPosition = new Vector2(0.0f, 0.0f);
             homeButton.transform.SetParent(endGamePanelGO.transform);
             homeButton.GetComponent<RectTransform>().localScale = new Vector3(1.0f, 1.0f, 1.0f);
@@ -323,7 +323,7 @@ public class LevelGameScene : BaseScene
 
             GameObject leaderO = (GameObject)Instantiate(Resources.Load("Buttons/LeaderboardButton"));
             leaderboardButton = leaderO.GetComponent<Button>();
-            leaderboardButton.transform.SetParent(panelT);
+            leaderboardButton.transform.SetParent(canvasTransform);
             leaderboardButton.GetComponent<RectTransform>().anchoredPosition = new Vector2(0.0f, 0.0f);
             leaderboardButton.transform.SetParent(endGamePanelGO.transform);
             leaderboardButton.GetComponent<RectTransform>().localScale = new Vector3(1.0f, 1.0f, 1.0f);
@@ -336,7 +336,7 @@ public class LevelGameScene : BaseScene
 
             GameObject levelO = (GameObject)Instantiate(Resources.Load("Buttons/LevelMenuButton"));
             levelButton = levelO.GetComponent<Button>();
-            levelButton.transform.SetParent(panelT);
+            levelButton.transform.SetParent(canvasTransform);
             levelButton.GetComponent<RectTransform>().anchoredPosition = new Vector2(0.0f, 0.0f);
             levelButton.transform.SetParent(endGamePanelGO.transform);
             levelButton.GetComponent<RectTransform>().localScale = new Vector3(1.0f, 1.0f, 1.0f);
@@ -348,7 +348,7 @@ public class LevelGameScene : BaseScene
             );
             GameObject levelEndTextGO = (GameObject)Instantiate(Resources.Load("Texts/FinishText"));
             levelEndText = levelEndTextGO.GetComponent<Text>();
-            levelEndText.transform.SetParent(panelT);
+            levelEndText.transform.SetParent(canvasTransform);
             levelEndText.fontSize = 40;
             levelEndText.GetComponent<RectTransform>().anchorMax = new Vector2(0.5f, 0.5f);
             levelEndText.GetComponent<RectTransform>().anchorMin = new Vector2(0.5f, 0.5f);
@@ -374,10 +374,10 @@ public class LevelGameScene : BaseScene
     /// </summary>
     void InitEndGame()
     {
-        Transform panelT = GameObject.Find("Canvas").transform;
+        Transform canvasTransform = GameObject.Find("Canvas").transform;
 
         GameObject endGamePanelGO = (GameObject)Instantiate(Resources.Load("EndGamePanel"));
-        endGamePanelGO.transform.SetParent(panelT);
+        endGamePanelGO.transform.SetParent(canvasTransform);
         endGamePanelGO.GetComponent<RectTransform>().anchoredPosition = new Vector2(0.0f, 0.0f);
         endGamePanelGO.GetComponent<RectTransform>().localScale = new Vector3(1.0f, 1.0f, 1.0f);
 
@@ -386,7 +386,7 @@ public class LevelGameScene : BaseScene
 
         GameObject homeO = (GameObject)Instantiate(Resources.Load("Buttons/HomeButton"));
         homeButton = homeO.GetComponent<Button>();
-        homeButton.transform.SetParent(panelT);
+        homeButton.transform.SetParent(canvasTransform);
         homeButton.GetComponent<RectTransform>().anchoredPosition = new Vector2(0.0f, 0.0f);
         homeButton.transform.SetParent(endGamePanelGO.transform);
         homeButton.GetComponent<RectTransform>().localScale = new Vector3(1.0f, 1.0f, 1.0f);
@@ -399,7 +399,7 @@ public class LevelGameScene : BaseScene
 
         GameObject leaderO = (GameObject)Instantiate(Resources.Load("Buttons/LeaderboardButton"));
         leaderboardButton = leaderO.GetComponent<Button>();
-        leaderboardButton.transform.SetParent(panelT);
+        leaderboardButton.transform.SetParent(canvasTransform);
         leaderboardButton.GetComponent<RectTransform>().anchoredPosition = new Vector2(0.0f, 0.0f);
         leaderboardButton.transform.SetParent(endGamePanelGO.transform);
         leaderboardButton.GetComponent<RectTransform>().localScale = new Vector3(1.0f, 1.0f, 1.0f);
@@ -412,7 +412,7 @@ public class LevelGameScene : BaseScene
 
         GameObject levelO = (GameObject)Instantiate(Resources.Load("Buttons/LevelMenuButton"));
         levelButton = levelO.GetComponent<Button>();
-        levelButton.transform.SetParent(panelT);
+        levelButton.transform.SetParent(canvasTransform);
         levelButton.GetComponent<RectTransform>().anchoredPosition = new Vector2(0.0f, 0.0f);
         levelButton.transform.SetParent(endGamePanelGO.transform);
         levelButton.GetComponent<RectTransform>().localScale = new Vector3(1.0f, 1.0f, 1.0f);
@@ -429,7 +429,7 @@ public class LevelGameScene : BaseScene
             OnRestartButtonClicked();
         }
         );
-        restartButton.transform.SetParent(panelT);
+        restartButton.transform.SetParent(canvasTransform);
         restartButton.GetComponent<RectTransform>().anchorMax = new Vector2(0.5f, 0.5f);
         restartButton.GetComponent<RectTransform>().anchorMin = new Vector2(0.5f, 0.5f);
         restartButton.GetComponent<RectTransform>().anchoredPosition = new Vector2(0.0f, 0.0f);
@@ -438,7 +438,7 @@ public class LevelGameScene : BaseScene
 
         GameObject levelEndTextGO = (GameObject)Instantiate(Resources.Load("Texts/FinishText"));
         levelEndText = levelEndTextGO.GetComponent<Text>();
-        levelEndText.transform.SetParent(panelT);
+        levelEndText.transform.SetParent(canvasTransform);
         levelEndText.fontSize = 80;
         levelEndText.GetComponent<RectTransform>().anchorMax = new Vector2(0.5f, 0.7f);
         levelEndText.GetComponent<RectTransform>().anchorMin = new Vector2(0.5f, 0.7f);
@@ -449,7 +449,7 @@ public class LevelGameScene : BaseScene
 
         GameObject unlockAllO = (GameObject)Instantiate(Resources.Load("Buttons/UnlockButton"));
         unlockAllButton = unlockAllO.GetComponent<Button>();
-        unlockAllButton.transform.SetParent(panelT);
+        unlockAllButton.transform.SetParent(canvasTransform);
         unlockAllButton.GetComponent<RectTransform>().anchoredPosition = new Vector2(0.0f, 0.0f);
         unlockAllButton.transform.SetParent(endGamePanelGO.transform);
         unlockAllButton.GetComponent<RectTransform>().localScale = new Vector3(1.0f, 1.0f, 1.0f);
@@ -466,7 +466,7 @@ public class LevelGameScene : BaseScene
         {
             GameObject skipO = (GameObject)Instantiate(Resources.Load("Buttons/SkipButton"));
             skipButton = skipO.GetComponent<Button>();
-            skipButton.transform.SetParent(panelT);
+            skipButton.transform.SetParent(canvasTransform);
             skipButton.GetComponent<RectTransform>().anchoredPosition = new Vector2(0.0f, 0.0f);
             skipButton.transform.SetParent(endGamePanelGO.transform);
             skipButton.GetComponent<RectTransform>().localScale = new Vector3(1.0f, 1.0f, 1.0f);
